@@ -92,10 +92,9 @@ namespace PluginShiJian
             try
             {                
                 #region 添加验证
-                // Add limits a segment cap to 650, while Edit_Click allows up to 1000000.
-                // decimal.Parse throws on an empty box, and the empty catch below then silently
-                // ignores the click.
-                if (decimal.Parse(txtMaxCharge.Text) > 650)
+                // Add limits a segment cap to 650, while Edit_Click allows up to 1000000. An empty
+                // box is left to its own check below.
+                if (txtMaxCharge.Text != "" && decimal.Parse(txtMaxCharge.Text) > 650)
                 {
                     XtraMessageBox.Show("每段最大金额不能超过650！");
                     return;
@@ -486,7 +485,7 @@ namespace PluginShiJian
             try
             {
                 #region 验证
-                if (decimal.Parse(txtMaxCharge.Text) > 1000000)
+                if (txtMaxCharge.Text != "" && decimal.Parse(txtMaxCharge.Text) > 1000000)
                 {
                     XtraMessageBox.Show("每段最大金额不能超过1000000！");
                     return;
@@ -2571,7 +2570,8 @@ namespace PluginShiJian
         /// <returns>费用</returns>
         public decimal JieSuanNew(string StartTime, string EndTime, int ChargeRuleID)
         {
-            return 0;
+            ACS_Parking.Model.tc_chargerule rule = bll_rule.GetModel(ChargeRuleID);
+            return rule == null ? 0 : Convert.ToDecimal(JieSuan("", StartTime, EndTime, rule.AllFilesName));
         }
 
 
