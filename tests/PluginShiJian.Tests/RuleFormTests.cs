@@ -38,6 +38,18 @@ namespace PluginShiJian.Tests
             Click("btnAdd");
         }
 
+        /// <summary>A new 时段 rule's segments, 0–2 with the stored rule 1 as its sub-rule and 2–24 with none.</summary>
+        private void PeriodSegmentsWithSubRule()
+        {
+            SaveDayRule();
+            Open();
+            Rule("时段", 1, "0", "40");
+            SubRule.SelectedValue = "1";
+            AddSegment("0", "2", "1", "5", "10");
+            SubRule.SelectedValue = "-1";
+            AddSegment("2", "24", "1", "2", "44");
+        }
+
         [Fact]
         public void PluginNamesItselfAndOpensANewRuleForm()
         {
@@ -243,13 +255,7 @@ namespace PluginShiJian.Tests
         [Fact]
         public void ClickingASegmentBringsItsValuesBack()
         {
-            SaveDayRule();
-            Open();
-            Rule("时段", 1, "0", "40");
-            SubRule.SelectedValue = "1";
-            AddSegment("0", "2", "1", "5", "10");
-            SubRule.SelectedValue = "-1";
-            AddSegment("2", "24", "1", "2", "44");
+            PeriodSegmentsWithSubRule();
 
             ClickRow(0);
 
@@ -400,13 +406,7 @@ namespace PluginShiJian.Tests
         [Fact]
         public void SubRuleColumnShowsTheRuleName()
         {
-            SaveDayRule();
-            Open();
-            Rule("时段", 1, "0", "40");
-            SubRule.SelectedValue = "1";
-            AddSegment("0", "2", "1", "5", "10");
-            SubRule.SelectedValue = "-1";
-            AddSegment("2", "24", "1", "2", "44");
+            PeriodSegmentsWithSubRule();
 
             Assert.Equal(new object[] { "日间", "" }, Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ChargeRule"].FormattedValue));
         }
