@@ -212,13 +212,12 @@ namespace DevExpress.XtraEditors
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            decimal number;
-            string typed = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.KeyChar.ToString());
-            // A trailing 0 lets a number still being typed, such as "-" or "1.", through.
-            if (properties.Mask.MaskType == MaskType.Numeric && !char.IsControl(e.KeyChar)
-                && !decimal.TryParse(typed + "0", NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number))
+            if (properties.Mask.MaskType == MaskType.Numeric && !char.IsControl(e.KeyChar))
             {
-                e.Handled = true;
+                decimal number;
+                string typed = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, e.KeyChar.ToString());
+                // A trailing 0 lets a number still being typed, such as "-" or "1.", through.
+                e.Handled = !decimal.TryParse(typed + "0", NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out number);
             }
             base.OnKeyPress(e);
         }

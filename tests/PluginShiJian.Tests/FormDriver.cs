@@ -36,14 +36,13 @@ namespace PluginShiJian.Tests
         }
 
         /// <summary>Opens the form for a new rule, or for editing the stored rule with this ID.</summary>
-        public FormDriver Open(int editRuleId = 0)
+        public void Open(int editRuleId = 0)
         {
             if (Form != null) Form.Dispose();
             ChargeRuleInfo.IsAdd = editRuleId == 0;
             ChargeRuleInfo.ChargeRuleID = editRuleId;
             Form = new ShiJian().OpenForm();
             Form.Show();
-            return this;
         }
 
         public T Get<T>(string name) where T : Control
