@@ -1248,6 +1248,8 @@ namespace PluginShiJian
                             LogStr = "添加按次收费规则失败," + ex.Message;
                         }
                         Util.LogFile.WriteLogMessage(LogStr);
+                        XtraMessageBox.Show(LogStr);
+                        return;
                     }
                 }
                 else
@@ -1280,7 +1282,7 @@ namespace PluginShiJian
                             {
                                 LogStr = "编辑按次收费规则成功";
                             }
-                            ACS_Parking.Commons.LogFileCode.Write_UserActionLogs(ChargeRuleInfo.UserID, LogStr, EnumActionType.ADD, 0);
+                            ACS_Parking.Commons.LogFileCode.Write_UserActionLogs(ChargeRuleInfo.UserID, LogStr, EnumActionType.EDIT, 0);
                             XtraMessageBox.Show(LogStr);
                             Clear();
                         }
@@ -1299,13 +1301,15 @@ namespace PluginShiJian
                         }
                         else if (rdoChargeType.SelectedIndex == 2)//时长
                         {
-                            LogStr = "编辑时长收费规则失败";
+                            LogStr = "编辑时长收费规则失败," + ex.Message;
                         }
                         else if (rdoChargeType.SelectedIndex == 3)//按次
                         {
                             LogStr = "编辑按次收费规则失败," + ex.Message;
                         }
                         Util.LogFile.WriteLogMessage(LogStr);
+                        XtraMessageBox.Show(LogStr);
+                        return;
                     }
                 }
                 // Online installs tell the service to refresh its cached tc_chargerule table on a
@@ -1323,8 +1327,9 @@ namespace PluginShiJian
                     JiSCost.Init();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                XtraMessageBox.Show(ex.Message);
             }         
         }
 
@@ -1767,7 +1772,9 @@ namespace PluginShiJian
                     {
                         if (array[1].ToString() != "")
                         {
-                            PageName = array[1].Split('&')[0];//类型
+                            // The type code carries the options' amounts (see OK_Click). 16, 32, 64 and 128
+                            // are multiples of 16, and by day adds 3, so taking them off leaves the type 0–3.
+                            PageName = (int.Parse(array[1].Split('&')[0]) % 16 - (array[1].Split('&').Length > 8 && array[1].Split('&')[8] == "1" ? 3 : 0)).ToString();//类型
                             StopTime = array[1].Split('&')[1];//停车不收费分钟数
                             QADHG = Convert.ToDecimal(array[1].Split('&')[2]);//全天收费限额
                             ShiDuan = array[1].Split('&')[3];//时间段
@@ -1909,7 +1916,7 @@ namespace PluginShiJian
                                                 }
                                             }
                                         }
-                                        else if (PageName == "1")//时段
+                                        else if (PageName == "1" || PageName == "2")//时段；时长
                                         {
                                             sTime = array1[i].Split(',')[2].ToString();//起始时间
                                             eTime = array1[i].Split(',')[3].ToString();//结束时间
@@ -2320,7 +2327,7 @@ namespace PluginShiJian
                             tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
                         }
                     }
-                    if (PageName == "1")//时段
+                    if (PageName == "1" || PageName == "2")//时段；时长
                     {
                         // Period rules bill whole days at the daily cap. The leftover minutes are
                         // matched against segments laid out from 0. Example: 1500 minutes gives 1

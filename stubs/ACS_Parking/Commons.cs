@@ -21,7 +21,7 @@ namespace ACS_Parking.Commons
         public static string UserID;
     }
 
-    public enum EnumActionType { ADD }
+    public enum EnumActionType { ADD, EDIT }
 
     public static class LogFileCode
     {

@@ -1,4 +1,5 @@
 using Collect_PluginShiJian;
+using DevExpress.XtraEditors;
 using Xunit;
 
 namespace PluginShiJian.Tests
@@ -18,6 +19,11 @@ namespace PluginShiJian.Tests
 
             Assert.Equal(10m, Fee(1, "2026-12-13 10:00", "2026-12-13 14:00"));
             Assert.Equal(110m, Fee(1, "2026-12-13 10:00", "2026-12-15 14:00"));
+
+            Open(1);
+            Get<CheckEdit>("chkMergeSpanTime").Checked = true;
+            Click("btnSave");
+            Assert.Equal(10m, Fee(1, "2026-12-13 10:00", "2026-12-13 14:00"));
         }
 
         [Fact]
@@ -34,6 +40,11 @@ namespace PluginShiJian.Tests
         {
             SavePeriodRule();
 
+            Assert.Equal(12m, Fee(1, "2026-12-13 10:00", "2026-12-13 13:00"));
+
+            Open(1);
+            Get<RadioGroup>("rdoChargeType").SelectedIndex = 2;
+            Click("btnSave");
             Assert.Equal(12m, Fee(1, "2026-12-13 10:00", "2026-12-13 13:00"));
         }
 

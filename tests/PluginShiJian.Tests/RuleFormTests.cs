@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ACS_Parking.BLL;
@@ -337,6 +338,13 @@ namespace PluginShiJian.Tests
 
             SavePeriodRule();
             Assert.Equal("时段", Stored(2)["ChargeRuleName"]);
+
+            using (File.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tc_chargerule.xml"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                SaveDayRule();
+            }
+            Assert.StartsWith("添加分时收费规则失败,", Messages.Single());
+            Assert.Equal("日间", Text("txtChargeRuleName"));
         }
 
         [Fact]
