@@ -21,13 +21,15 @@ namespace PluginShiJian.Tests
     /// </summary>
     public class FormDriver : IDisposable
     {
+        /// <summary>The rule table's file, which the host's stand-in keeps beside the running program.</summary>
+        public static readonly string TableFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tc_chargerule.xml");
         public readonly List<string> Messages = new List<string>();
         public Form Form;
         private readonly Timer answer = new Timer();
 
         public FormDriver()
         {
-            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tc_chargerule.xml"));
+            File.Delete(TableFile);
             ConfigInfo.chkIssuedData = false;
             ConfigInfo.IsOnline = false;
             answer.Interval = 50;

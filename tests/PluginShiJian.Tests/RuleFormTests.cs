@@ -339,7 +339,7 @@ namespace PluginShiJian.Tests
             SavePeriodRule();
             Assert.Equal("时段", Stored(2)["ChargeRuleName"]);
 
-            using (File.Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tc_chargerule.xml"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (File.Open(TableFile, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 SaveDayRule();
             }
