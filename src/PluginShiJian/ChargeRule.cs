@@ -52,7 +52,7 @@ namespace PluginShiJian
         }
 
         //上限处理金额
-        public decimal MOSTMoney
+        public decimal MostMoney
         {
             get { return mostmoney; }
             set { mostmoney = value; }
@@ -69,7 +69,7 @@ namespace PluginShiJian
         /// Both time strings must parse with Convert.ToDateTime or the constructor throws
         /// FormatException; only hour and minute take part in the band.
         /// </summary>
-        public ChargeRule(string sTimeStr, string eTimeStr, decimal uHour, decimal money, decimal mostmoney,decimal savemostmoney1)
+        public ChargeRule(string sTimeStr, string eTimeStr, decimal uHour, decimal money, decimal mostmoney, decimal savemostmoney)
         {
             this.sTimeStr = sTimeStr;
             // A bare time like "08:00" parses to today's date, so two rules built on different
@@ -84,7 +84,7 @@ namespace PluginShiJian
             this.mostmoney = mostmoney;
 
             // Kept apart from mostmoney and never used to set it.
-            savemostmoney = savemostmoney1;
+            this.savemostmoney = savemostmoney;
         }
 
 

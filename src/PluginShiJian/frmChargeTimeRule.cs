@@ -1742,45 +1742,45 @@ namespace PluginShiJian
         {
             try
             {
-                Decimal tcDecimal = 0;
+                Decimal totalFee = 0;
                 string StopTime = string.Empty;
-                Decimal QADHG = 0;
-                string TY = string.Empty;
+                Decimal dayLimit = 0;
+                string fullUnit = string.Empty;
                 string ShiDuan = string.Empty;
-                Decimal JHJFY1 = 0;
-                Decimal JFY = 0;
+                Decimal unitHours = 0;
+                Decimal unitMoney = 0;
                 string sTime, eTime;
-                Decimal BGY1 = 0;
-                Decimal BGY2 = 0;
+                Decimal segmentMost = 0;
+                Decimal segmentSave = 0;
                 Decimal SaveDayMoney = 0;
-                string PageName = string.Empty;
+                string chargeType = string.Empty;
                 string RemitStr = string.Empty;
-                DateTime dtTXsj = Convert.ToDateTime(StartTime);
+                DateTime dayStart = Convert.ToDateTime(StartTime);
                 List<ChargeRule> ruleList = new List<ChargeRule>();
-                int ff, fenzhong, segStart, segEnd, nextStart, step, useMinutes;
-                int tS1 = 0; int tS2 = 0;
-                int sum11 = 0; int sum22 = 0;
-                int EC, aaaa;
-                Decimal JHJFY, units;
-                int ECT, QSSJ, JSSJ, ECL, Hm1, Hm2;
-                int jishu = 1;
+                int freeMinutes, fenzhong, segStart, segEnd, nextStart, step, useMinutes;
+                int inTime = 0; int outTime = 0;
+                int inDayStart = 0; int outDayStart = 0;
+                int wholeDays, restMinutes;
+                Decimal dayFee, units;
+                int firstStart, useStart, useEnd, ruleCount, firstHour, firstMinute;
+                int nextIsFirst = 1;
 
                 if (AllFilesName != "")
                 {
                     string[] array = AllFilesName.Split('|');
                     if (array.Length > 0)
                     {
-                        if (array[1].ToString() != "")
+                        if (array[1] != "")
                         {
                             // The type code carries the options' amounts (see OK_Click). 16, 32, 64 and 128
                             // are multiples of 16, and by day adds 3, so taking them off leaves the type 0–3.
-                            PageName = (int.Parse(array[1].Split('&')[0]) % 16 - (array[1].Split('&').Length > 8 && array[1].Split('&')[8] == "1" ? 3 : 0)).ToString();//类型
+                            chargeType = (int.Parse(array[1].Split('&')[0]) % 16 - (array[1].Split('&').Length > 8 && array[1].Split('&')[8] == "1" ? 3 : 0)).ToString();//类型
                             StopTime = array[1].Split('&')[1];//停车不收费分钟数
-                            QADHG = Convert.ToDecimal(array[1].Split('&')[2]);//全天收费限额
+                            dayLimit = Convert.ToDecimal(array[1].Split('&')[2]);//全天收费限额
                             ShiDuan = array[1].Split('&')[3];//时间段
-                            TY = array[1].Split('&')[4];//足时收费
+                            fullUnit = array[1].Split('&')[4];//足时收费
                             SaveDayMoney = Convert.ToDecimal(array[1].Split('&')[5]);//全天保存金额
-                            RemitStr = array[1].Split('&')[6].ToString();//免费时间收费
+                            RemitStr = array[1].Split('&')[6];//免费时间收费
 
                             if (ShiDuan != "")
                             {
@@ -1789,72 +1789,72 @@ namespace PluginShiJian
                                 {
                                     for (int i = 0; i < array1.Length; i++)
                                     {
-                                        if (PageName == "0") //分时收费方式
+                                        if (chargeType == "0") //分时收费方式
                                         {
                                             if (i == 0)
                                             {
                                                 // For time-of-day rules, the first segment's start
                                                 // is taken as the start of the charging day.
-                                                dtTXsj = Convert.ToDateTime(array1[i].Split(',')[2].ToString());
+                                                dayStart = Convert.ToDateTime(array1[i].Split(',')[2]);
                                             }
-                                            sTime = array1[i].Split(',')[2].ToString();//起始时间
-                                            eTime = array1[i].Split(',')[3].ToString();//结束时间
-                                            BGY1 = Convert.ToDecimal(array1[i].Split(',')[4].ToString());//单一时间段最大费用
-                                            JHJFY1 = Convert.ToDecimal(array1[i].Split(',')[5]);//单位小时
-                                            JFY = Convert.ToDecimal(array1[i].Split(',')[6]);//单位时间内收费
-                                            BGY2 = Convert.ToDecimal(array1[i].Split(',')[7]);
+                                            sTime = array1[i].Split(',')[2];//起始时间
+                                            eTime = array1[i].Split(',')[3];//结束时间
+                                            segmentMost = Convert.ToDecimal(array1[i].Split(',')[4]);//单一时间段最大费用
+                                            unitHours = Convert.ToDecimal(array1[i].Split(',')[5]);//单位小时
+                                            unitMoney = Convert.ToDecimal(array1[i].Split(',')[6]);//单位时间内收费
+                                            segmentSave = Convert.ToDecimal(array1[i].Split(',')[7]);
 
-                                            if (JHJFY1 == 0)
+                                            if (unitHours == 0)
                                             {
-                                                JHJFY1 = 1;
+                                                unitHours = 1;
                                             }
                                             //第一段从00:00开始
-                                            if (array1[0].Split(',')[2].ToString() == "00:00")
+                                            if (array1[0].Split(',')[2] == "00:00")
                                             {
                                                 if (i == 0)
                                                 {
-                                                    ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                    ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                 }
                                                 else if (i > 0 && i != (array1.Length - 1))
                                                 {
-                                                    if (sTime == array1[i - 1].Split(',')[3].ToString())
+                                                    if (sTime == array1[i - 1].Split(',')[3])
                                                     {
-                                                        ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                        ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                     }
                                                     else
                                                     {
                                                         //补足中间缺少位置
-                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3].ToString(), sTime, 1, 0, 0, 0));
-                                                        ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3], sTime, 1, 0, 0, 0));
+                                                        ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                     }
                                                 }
                                                 else
                                                 {
                                                     //最后一段
-                                                    if (sTime == array1[i - 1].Split(',')[3].ToString())
+                                                    if (sTime == array1[i - 1].Split(',')[3])
                                                     {
                                                         if (eTime == "23:59")
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                         }
                                                         else
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
-                                                            ruleList.Add(new ChargeRule(eTime, "23:59", JHJFY1, JFY, BGY1, BGY2));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
+                                                            ruleList.Add(new ChargeRule(eTime, "23:59", unitHours, unitMoney, segmentMost, segmentSave));
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3].ToString(), sTime, 1, 0, 0, 0));
+                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3], sTime, 1, 0, 0, 0));
 
                                                         if (eTime == "23:59")
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                         }
                                                         else
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
-                                                            ruleList.Add(new ChargeRule(eTime, "23:59", JHJFY1, JFY, BGY1, BGY2));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
+                                                            ruleList.Add(new ChargeRule(eTime, "23:59", unitHours, unitMoney, segmentMost, segmentSave));
                                                         }
                                                     }
                                                 }
@@ -1863,7 +1863,7 @@ namespace PluginShiJian
                                             {
                                                 if (i == 0)
                                                 {
-                                                    ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                    ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                     if (array1.Length == 1)
                                                     {
                                                         // A single segment that does not start at 00:00 gets
@@ -1875,59 +1875,59 @@ namespace PluginShiJian
                                                 else if (i > 0 && i != (array1.Length - 1))
                                                 {
                                                     //补足中间缺少位置
-                                                    if (sTime == array1[i - 1].Split(',')[3].ToString())
+                                                    if (sTime == array1[i - 1].Split(',')[3])
                                                     {
-                                                        ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                        ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                     }
                                                     else
                                                     {
-                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3].ToString(), sTime, 1, 0, 0, 0));
-                                                        ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3], sTime, 1, 0, 0, 0));
+                                                        ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                     }
                                                 }
                                                 else
                                                 {
                                                     //最后一段
-                                                    if (sTime == array1[i - 1].Split(',')[3].ToString())
+                                                    if (sTime == array1[i - 1].Split(',')[3])
                                                     {
-                                                        if (eTime == array1[0].Split(',')[2].ToString())
+                                                        if (eTime == array1[0].Split(',')[2])
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                         }
                                                         else
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
-                                                            ruleList.Add(new ChargeRule(eTime, array1[0].Split(',')[2].ToString(), 1, 0, 0, 0));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
+                                                            ruleList.Add(new ChargeRule(eTime, array1[0].Split(',')[2], 1, 0, 0, 0));
                                                         }
                                                     }
                                                     else
                                                     { //缺少位置
-                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3].ToString(), sTime, 1, 0, 0, 0));
-                                                        if (eTime == array1[0].Split(',')[2].ToString())
+                                                        ruleList.Add(new ChargeRule(array1[i - 1].Split(',')[3], sTime, 1, 0, 0, 0));
+                                                        if (eTime == array1[0].Split(',')[2])
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                                         }
                                                         else
                                                         {
-                                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
-                                                            ruleList.Add(new ChargeRule(eTime, array1[0].Split(',')[2].ToString(), 1, 0, 0, 0));
+                                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
+                                                            ruleList.Add(new ChargeRule(eTime, array1[0].Split(',')[2], 1, 0, 0, 0));
                                                         }
                                                     }
                                                 }
                                             }
                                         }
-                                        else if (PageName == "1" || PageName == "2")//时段；时长
+                                        else if (chargeType == "1" || chargeType == "2")//时段；时长
                                         {
-                                            sTime = array1[i].Split(',')[2].ToString();//起始时间
-                                            eTime = array1[i].Split(',')[3].ToString();//结束时间
-                                            BGY1 = Convert.ToDecimal(array1[i].Split(',')[4].ToString());//单一时间段最大费用
-                                            JHJFY1 = Convert.ToDecimal(array1[i].Split(',')[5]);//单位小时
-                                            JFY = Convert.ToDecimal(array1[i].Split(',')[6]);//单位时间内收费
-                                            BGY2 = Convert.ToDecimal(array1[i].Split(',')[7]);
+                                            sTime = array1[i].Split(',')[2];//起始时间
+                                            eTime = array1[i].Split(',')[3];//结束时间
+                                            segmentMost = Convert.ToDecimal(array1[i].Split(',')[4]);//单一时间段最大费用
+                                            unitHours = Convert.ToDecimal(array1[i].Split(',')[5]);//单位小时
+                                            unitMoney = Convert.ToDecimal(array1[i].Split(',')[6]);//单位时间内收费
+                                            segmentSave = Convert.ToDecimal(array1[i].Split(',')[7]);
 
                                             sTime = GetTimeFromat(sTime);//格式化时间为分钟数型
                                             eTime = GetTimeFromat(eTime);//格式化时间为分钟数型
-                                            ruleList.Add(new ChargeRule(sTime, eTime, JHJFY1, JFY, BGY1, BGY2));
+                                            ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                         }
                                     }
                                 }
@@ -1935,83 +1935,81 @@ namespace PluginShiJian
                         }
                     }
 
-                    ECL = ruleList.Count;//时段记录条数
-                    tS2 = GetSeconds(EndTime);
-                    tS1 = GetSeconds(StartTime);
-                    ff = int.Parse(StopTime);
-                    fenzhong = ff * 60;
+                    ruleCount = ruleList.Count;//时段记录条数
+                    outTime = GetSeconds(EndTime);
+                    inTime = GetSeconds(StartTime);
+                    freeMinutes = int.Parse(StopTime);
+                    fenzhong = freeMinutes * 60;
                     // A stay shorter than the free minutes costs nothing. Both times are still in
                     // seconds here.
-                    if (tS2 < tS1 + fenzhong)
+                    if (outTime < inTime + fenzhong)
                     {
                         return "0";
                     }
-                    // From here on, tS1 and tS2 are minutes since the GetSeconds base.
-                    tS2 = tS2 / 60;
-                    tS1 = tS1 / 60;
+                    // From here on, inTime and outTime are minutes since the GetSeconds base.
+                    outTime = outTime / 60;
+                    inTime = inTime / 60;
                     // When the free-time flag is "0", the free minutes are taken off the start of
                     // the billed time. When it is "1", they are billed once the free period is
                     // exceeded.
                     if (RemitStr == "0")
                     {
-                        tS1 = tS1 + int.Parse(StopTime);
+                        inTime = inTime + int.Parse(StopTime);
                     }
-                    tcDecimal = 0;
-                    JHJFY = 0;
+                    totalFee = 0;
+                    dayFee = 0;
 
-                    if (PageName == "0")//分时
+                    if (chargeType == "0")//分时
                     {
-                        Hm1 = ruleList[0].STime.Hour;
-                        Hm2 = ruleList[0].STime.Minute;
-                        // sum11 and sum22 are the first segment's start time placed on the arrival
+                        firstHour = ruleList[0].STime.Hour;
+                        firstMinute = ruleList[0].STime.Minute;
+                        // inDayStart and outDayStart are the first segment's start time placed on the arrival
                         // date and on the departure date. Each is counted in minutes from the
                         // GetSeconds base. They mark the boundaries of the charging "days", which
                         // begin at the first segment's start rather than at midnight.
-                        sum11 = GetSeconds(Convert.ToDateTime(StartTime).ToShortDateString() + " " + ruleList[0].STime.ToShortTimeString());
-                        sum11 = sum11 / 60;
-                        Hm1 = ruleList[0].STime.Hour;
-                        Hm2 = ruleList[0].STime.Minute;
-                        sum22 = GetSeconds(Convert.ToDateTime(EndTime).ToShortDateString() + " " + ruleList[0].STime.ToShortTimeString());
-                        sum22 = sum22 / 60;
+                        inDayStart = GetSeconds(Convert.ToDateTime(StartTime).ToShortDateString() + " " + ruleList[0].STime.ToShortTimeString());
+                        inDayStart = inDayStart / 60;
+                        outDayStart = GetSeconds(Convert.ToDateTime(EndTime).ToShortDateString() + " " + ruleList[0].STime.ToShortTimeString());
+                        outDayStart = outDayStart / 60;
                         //第一段开始时间
-                        ECT = Hm1 * 60 + Hm2;
+                        firstStart = firstHour * 60 + firstMinute;
                         //总时间
-                        fenzhong = sum22 - sum11;
-                        // EC is the number of whole charging days between the two boundaries. Each
+                        fenzhong = outDayStart - inDayStart;
+                        // wholeDays is the number of whole charging days between the two boundaries. Each
                         // partial day is billed separately below, so one day is taken off for each
                         // end that falls inside a boundary day. Example: a first segment at 00:00,
                         // arrival day 1 at 10:00 and departure day 4 at 09:00 gives 3 days, minus
                         // 1 for the arrival side and 1 for the departure side = 1 full day at
-                        // QADHG.
-                        EC = fenzhong / 1440;
-                        if (sum11 < tS1)
+                        // dayLimit.
+                        wholeDays = fenzhong / 1440;
+                        if (inDayStart < inTime)
                         {
-                            if (EC > 0)
-                                EC = EC - 1;
+                            if (wholeDays > 0)
+                                wholeDays = wholeDays - 1;
                         }
-                        if (sum22 > tS2)
+                        if (outDayStart > outTime)
                         {
-                            if (EC > 0)
-                                EC = EC - 1;
+                            if (wholeDays > 0)
+                                wholeDays = wholeDays - 1;
                         }
-                        tcDecimal += EC * QADHG;
+                        totalFee += wholeDays * dayLimit;
 
-                        if (EC == 0)
+                        if (wholeDays == 0)
                         {
-                            if (tS1 < sum11)
+                            if (inTime < inDayStart)
                             {
-                                if (tS2 < sum11)
+                                if (outTime < inDayStart)
                                 {
                                     //前一天内计算
-                                    JHJFY = 0;
+                                    dayFee = 0;
                                     // Both times fall before the arrival day's boundary, so they
                                     // are moved forward one day relative to it. The same segment
-                                    // scan then applies. ECT shifts them onto the clock of the
+                                    // scan then applies. firstStart shifts them onto the clock of the
                                     // first segment's start.
-                                    aaaa = tS2 - tS1;
-                                    tS1 = tS1 + 1440 - sum11;
-                                    tS2 = tS2 + 1440 - sum11;
-                                    for (int i = 0; i < ECL; i++)
+                                    restMinutes = outTime - inTime;
+                                    inTime = inTime + 1440 - inDayStart;
+                                    outTime = outTime + 1440 - inDayStart;
+                                    for (int i = 0; i < ruleCount; i++)
                                     {
                                         segStart = ruleList[i].STime.Hour * 60 + ruleList[i].STime.Minute;
                                         segEnd = ruleList[i].ETime.Hour * 60 + ruleList[i].ETime.Minute;
@@ -2022,88 +2020,88 @@ namespace PluginShiJian
                                         {
                                             segEnd += 1440;
                                         }
-                                        if (ECT + tS1 > segEnd)
+                                        if (firstStart + inTime > segEnd)
                                         {
                                             continue;
                                         }
-                                        if (ECT + tS2 < segStart)
+                                        if (firstStart + outTime < segStart)
                                         {
                                             break;
                                         }
-                                        QSSJ = ECT + tS1 > segStart ? ECT + tS1 : segStart;
-                                        JSSJ = ECT + tS2 < segEnd ? ECT + tS2 : segEnd;
-                                        useMinutes = JSSJ - QSSJ;
+                                        useStart = firstStart + inTime > segStart ? firstStart + inTime : segStart;
+                                        useEnd = firstStart + outTime < segEnd ? firstStart + outTime : segEnd;
+                                        useMinutes = useEnd - useStart;
                                         // Units are whole unit periods, rounded up when field 4 is
-                                        // "0". Each segment is capped at its own MOSTMoney, and
-                                        // the day as a whole at QADHG. Example: 150 minutes at 1 h
+                                        // "0". Each segment is capped at its own MostMoney, and
+                                        // the day as a whole at dayLimit. Example: 150 minutes at 1 h
                                         // and 3 per unit with a cap of 8 gives 3 units = 9, held
                                         // to 8.
                                         units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                                        if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                                        JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
+                                        if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                                        dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
                                     }
-                                    tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                                    totalFee += dayFee < dayLimit ? dayFee : dayLimit;
                                 }
                                 else
                                 {
                                     //计算前一天
-                                    JHJFY = 0;
+                                    dayFee = 0;
                                     // Part of the stay before the boundary. The segments are
-                                    // walked backwards from the last one, using up aaaa minutes.
+                                    // walked backwards from the last one, using up restMinutes.
                                     // Each step moves to where the next segment starts, so gaps
                                     // between segments use time but are not charged.
-                                    aaaa = sum11 - tS1;
-                                    for (int i = 0; i < ECL; i++)
+                                    restMinutes = inDayStart - inTime;
+                                    for (int i = 0; i < ruleCount; i++)
                                     {
-                                        segStart = ruleList[ECL - 1 - i].STime.Hour * 60 + ruleList[ECL - 1 - i].STime.Minute;
-                                        segEnd = ruleList[ECL - 1 - i].ETime.Hour * 60 + ruleList[ECL - 1 - i].ETime.Minute;
+                                        segStart = ruleList[ruleCount - 1 - i].STime.Hour * 60 + ruleList[ruleCount - 1 - i].STime.Minute;
+                                        segEnd = ruleList[ruleCount - 1 - i].ETime.Hour * 60 + ruleList[ruleCount - 1 - i].ETime.Minute;
                                         if (segStart > segEnd)
                                         {
                                             segEnd += 1440;
                                         }
-                                        useMinutes = aaaa < segEnd - segStart ? aaaa : segEnd - segStart;
+                                        useMinutes = restMinutes < segEnd - segStart ? restMinutes : segEnd - segStart;
                                         // A segment starting and ending at 23:59 has no length.
-                                        // jishu then makes the next step measure up to the first
+                                        // nextIsFirst then makes the next step measure up to the first
                                         // segment's start.
                                         if (segStart == segEnd && segStart == 1439)
                                         {
-                                            jishu = 1;
+                                            nextIsFirst = 1;
                                             step = 0;
                                         }
                                         else
                                         {
-                                            if (jishu == 1)
+                                            if (nextIsFirst == 1)
                                             {
                                                 nextStart = ruleList[0].STime.Hour * 60 + ruleList[0].STime.Minute;
                                             }
                                             else
                                             {
-                                                nextStart = ruleList[ECL - i].STime.Hour * 60 + ruleList[ECL - i].STime.Minute;
+                                                nextStart = ruleList[ruleCount - i].STime.Hour * 60 + ruleList[ruleCount - i].STime.Minute;
                                             }
                                             if (segStart > nextStart)
                                             {
                                                 nextStart += 1440;
                                             }
-                                            step = aaaa < nextStart - segStart ? aaaa : nextStart - segStart;
-                                            jishu = 0;
+                                            step = restMinutes < nextStart - segStart ? restMinutes : nextStart - segStart;
+                                            nextIsFirst = 0;
                                         }
-                                        aaaa -= step;
-                                        units = Math.Floor(useMinutes / (ruleList[ECL - 1 - i].UHour * 60));
-                                        if (TY == "0" && useMinutes % (ruleList[ECL - 1 - i].UHour * 60) > 0) units = units + 1;
-                                        JHJFY += units * ruleList[ECL - 1 - i].Money < ruleList[ECL - 1 - i].MOSTMoney ? units * ruleList[ECL - 1 - i].Money : ruleList[ECL - 1 - i].MOSTMoney;
-                                        if (aaaa == 0) break;
+                                        restMinutes -= step;
+                                        units = Math.Floor(useMinutes / (ruleList[ruleCount - 1 - i].UHour * 60));
+                                        if (fullUnit == "0" && useMinutes % (ruleList[ruleCount - 1 - i].UHour * 60) > 0) units = units + 1;
+                                        dayFee += units * ruleList[ruleCount - 1 - i].Money < ruleList[ruleCount - 1 - i].MostMoney ? units * ruleList[ruleCount - 1 - i].Money : ruleList[ruleCount - 1 - i].MostMoney;
+                                        if (restMinutes == 0) break;
                                     }
-                                    tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                                    totalFee += dayFee < dayLimit ? dayFee : dayLimit;
 
                                     //计算第二天
-                                    JHJFY = 0;
+                                    dayFee = 0;
                                     // Part of the stay after the boundary. The segments are walked
                                     // forwards from the first one until the remaining minutes are
                                     // used up.
-                                    aaaa = tS2 - sum11;
-                                    for (int i = 0; i < ECL; i++)
+                                    restMinutes = outTime - inDayStart;
+                                    for (int i = 0; i < ruleCount; i++)
                                     {
-                                        if (i == ECL - 1)
+                                        if (i == ruleCount - 1)
                                             nextStart = ruleList[0].STime.Hour * 60 + ruleList[0].STime.Minute + 1440;
                                         else
                                             nextStart = ruleList[i + 1].STime.Hour * 60 + ruleList[i + 1].STime.Minute;
@@ -2117,29 +2115,29 @@ namespace PluginShiJian
                                         {
                                             nextStart += 1440;
                                         }
-                                        useMinutes = aaaa < segEnd - segStart ? aaaa : segEnd - segStart;
-                                        step = aaaa < nextStart - segStart ? aaaa : nextStart - segStart;
-                                        aaaa = aaaa - step;
+                                        useMinutes = restMinutes < segEnd - segStart ? restMinutes : segEnd - segStart;
+                                        step = restMinutes < nextStart - segStart ? restMinutes : nextStart - segStart;
+                                        restMinutes = restMinutes - step;
                                         units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                                        if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                                        JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
-                                        if (aaaa == 0) break;
+                                        if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                                        dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
+                                        if (restMinutes == 0) break;
                                     }
-                                    tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                                    totalFee += dayFee < dayLimit ? dayFee : dayLimit;
                                 }
                             }
                             else
                             {
                                 // The whole stay fits inside one charging day that starts at the
                                 // boundary.
-                                if (tS2 < sum11 + 1440)
+                                if (outTime < inDayStart + 1440)
                                 {
                                     //当天内计算
-                                    JHJFY = 0;
-                                    aaaa = tS2 - tS1;
-                                    tS1 = tS1 - sum11;
-                                    tS2 = tS2 - sum11;
-                                    for (int i = 0; i < ECL; i++)
+                                    dayFee = 0;
+                                    restMinutes = outTime - inTime;
+                                    inTime = inTime - inDayStart;
+                                    outTime = outTime - inDayStart;
+                                    for (int i = 0; i < ruleCount; i++)
                                     {
                                         segStart = ruleList[i].STime.Hour * 60 + ruleList[i].STime.Minute;
                                         segEnd = ruleList[i].ETime.Hour * 60 + ruleList[i].ETime.Minute;
@@ -2147,73 +2145,73 @@ namespace PluginShiJian
                                         {
                                             segEnd += 1440;
                                         }
-                                        if (ECT + tS1 > segEnd)
+                                        if (firstStart + inTime > segEnd)
                                         {
                                             continue;
                                         }
-                                        if (ECT + tS2 < segStart)
+                                        if (firstStart + outTime < segStart)
                                         {
                                             break;
                                         }
-                                        QSSJ = ECT + tS1 > segStart ? ECT + tS1 : segStart;
-                                        JSSJ = ECT + tS2 < segEnd ? ECT + tS2 : segEnd;
-                                        useMinutes = JSSJ - QSSJ;
+                                        useStart = firstStart + inTime > segStart ? firstStart + inTime : segStart;
+                                        useEnd = firstStart + outTime < segEnd ? firstStart + outTime : segEnd;
+                                        useMinutes = useEnd - useStart;
                                         units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                                        if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                                        JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
+                                        if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                                        dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
                                     }
-                                    tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                                    totalFee += dayFee < dayLimit ? dayFee : dayLimit;
                                 }
                                 else
                                 {
                                     //计算当天
-                                    JHJFY = 0;
-                                    aaaa = sum11 + 1440 - tS1;
-                                    for (int i = 0; i < ECL; i++)
+                                    dayFee = 0;
+                                    restMinutes = inDayStart + 1440 - inTime;
+                                    for (int i = 0; i < ruleCount; i++)
                                     {
-                                        segStart = ruleList[ECL - 1 - i].STime.Hour * 60 + ruleList[ECL - 1 - i].STime.Minute;
-                                        segEnd = ruleList[ECL - 1 - i].ETime.Hour * 60 + ruleList[ECL - 1 - i].ETime.Minute;
+                                        segStart = ruleList[ruleCount - 1 - i].STime.Hour * 60 + ruleList[ruleCount - 1 - i].STime.Minute;
+                                        segEnd = ruleList[ruleCount - 1 - i].ETime.Hour * 60 + ruleList[ruleCount - 1 - i].ETime.Minute;
                                         if (segStart > segEnd)
                                         {
                                             segEnd += 1440;
                                         }
-                                        useMinutes = aaaa < segEnd - segStart ? aaaa : segEnd - segStart;
+                                        useMinutes = restMinutes < segEnd - segStart ? restMinutes : segEnd - segStart;
                                         if (segStart == segEnd && segStart == 1439)
                                         {
-                                            jishu = 1;
+                                            nextIsFirst = 1;
                                             step = 0;
                                         }
                                         else
                                         {
-                                            if (jishu == 1)
+                                            if (nextIsFirst == 1)
                                             {
                                                 nextStart = ruleList[0].STime.Hour * 60 + ruleList[0].STime.Minute;
                                             }
                                             else
                                             {
-                                                nextStart = ruleList[ECL - i].STime.Hour * 60 + ruleList[ECL - i].STime.Minute;
+                                                nextStart = ruleList[ruleCount - i].STime.Hour * 60 + ruleList[ruleCount - i].STime.Minute;
                                             }
                                             if (segStart > nextStart)
                                             {
                                                 nextStart += 1440;
                                             }
-                                            step = aaaa < nextStart - segStart ? aaaa : nextStart - segStart;
-                                            jishu = 0;
+                                            step = restMinutes < nextStart - segStart ? restMinutes : nextStart - segStart;
+                                            nextIsFirst = 0;
                                         }
-                                        aaaa -= step;
-                                        units = Math.Floor(useMinutes / (ruleList[ECL - 1 - i].UHour * 60));
-                                        if (TY == "0" && useMinutes % (ruleList[ECL - 1 - i].UHour * 60) > 0) units = units + 1;
-                                        JHJFY += units * ruleList[ECL - 1 - i].Money < ruleList[ECL - 1 - i].MOSTMoney ? units * ruleList[ECL - 1 - i].Money : ruleList[ECL - 1 - i].MOSTMoney;
-                                        if (aaaa == 0) break;
+                                        restMinutes -= step;
+                                        units = Math.Floor(useMinutes / (ruleList[ruleCount - 1 - i].UHour * 60));
+                                        if (fullUnit == "0" && useMinutes % (ruleList[ruleCount - 1 - i].UHour * 60) > 0) units = units + 1;
+                                        dayFee += units * ruleList[ruleCount - 1 - i].Money < ruleList[ruleCount - 1 - i].MostMoney ? units * ruleList[ruleCount - 1 - i].Money : ruleList[ruleCount - 1 - i].MostMoney;
+                                        if (restMinutes == 0) break;
                                     }
-                                    tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                                    totalFee += dayFee < dayLimit ? dayFee : dayLimit;
 
                                     //计算第二天
-                                    JHJFY = 0;
-                                    aaaa = tS2 - sum11 - 1440;
-                                    for (int i = 0; i < ECL; i++)
+                                    dayFee = 0;
+                                    restMinutes = outTime - inDayStart - 1440;
+                                    for (int i = 0; i < ruleCount; i++)
                                     {
-                                        if (i == ECL - 1)
+                                        if (i == ruleCount - 1)
                                             nextStart = ruleList[0].STime.Hour * 60 + ruleList[0].STime.Minute + 1440;
                                         else
                                             nextStart = ruleList[i + 1].STime.Hour * 60 + ruleList[i + 1].STime.Minute;
@@ -2227,82 +2225,82 @@ namespace PluginShiJian
                                         {
                                             nextStart += 1440;
                                         }
-                                        useMinutes = aaaa < segEnd - segStart ? aaaa : segEnd - segStart;
-                                        step = aaaa < nextStart - segStart ? aaaa : nextStart - segStart;
-                                        aaaa = aaaa - step;
+                                        useMinutes = restMinutes < segEnd - segStart ? restMinutes : segEnd - segStart;
+                                        step = restMinutes < nextStart - segStart ? restMinutes : nextStart - segStart;
+                                        restMinutes = restMinutes - step;
                                         units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                                        if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                                        JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
-                                        if (aaaa == 0) break;
+                                        if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                                        dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
+                                        if (restMinutes == 0) break;
                                     }
-                                    tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                                    totalFee += dayFee < dayLimit ? dayFee : dayLimit;
                                 }
                             }
                         }
                         else
                         {
                             //跨多天：计算第一天
-                            JHJFY = 0;
+                            dayFee = 0;
                             // The stay spans several days. The first partial day runs from arrival
                             // to the next boundary, and the last partial day from the last
                             // boundary to departure. The full days in between were added above at
                             // the daily cap.
-                            if (tS1 < sum11)
-                                aaaa = sum11 - tS1;
+                            if (inTime < inDayStart)
+                                restMinutes = inDayStart - inTime;
                             else
-                                aaaa = sum11 + 1440 - tS1;
-                            for (int i = 0; i < ECL; i++)
+                                restMinutes = inDayStart + 1440 - inTime;
+                            for (int i = 0; i < ruleCount; i++)
                             {
-                                segStart = ruleList[ECL - 1 - i].STime.Hour * 60 + ruleList[ECL - 1 - i].STime.Minute;
-                                segEnd = ruleList[ECL - 1 - i].ETime.Hour * 60 + ruleList[ECL - 1 - i].ETime.Minute;
+                                segStart = ruleList[ruleCount - 1 - i].STime.Hour * 60 + ruleList[ruleCount - 1 - i].STime.Minute;
+                                segEnd = ruleList[ruleCount - 1 - i].ETime.Hour * 60 + ruleList[ruleCount - 1 - i].ETime.Minute;
                                 if (segStart > segEnd)
                                 {
                                     segEnd += 1440;
                                 }
-                                useMinutes = aaaa < segEnd - segStart ? aaaa : segEnd - segStart;
+                                useMinutes = restMinutes < segEnd - segStart ? restMinutes : segEnd - segStart;
                                 if (segStart == segEnd && segStart == 1439)
                                 {
-                                    jishu = 1;
+                                    nextIsFirst = 1;
                                     step = 0;
                                 }
                                 else
                                 {
-                                    if (jishu == 1)
+                                    if (nextIsFirst == 1)
                                     {
                                         nextStart = ruleList[0].STime.Hour * 60 + ruleList[0].STime.Minute;
                                     }
                                     else
                                     {
-                                        nextStart = ruleList[ECL - i].STime.Hour * 60 + ruleList[ECL - i].STime.Minute;
+                                        nextStart = ruleList[ruleCount - i].STime.Hour * 60 + ruleList[ruleCount - i].STime.Minute;
                                     }
                                     if (segStart > nextStart)
                                     {
                                         nextStart += 1440;
                                     }
-                                    step = aaaa < nextStart - segStart ? aaaa : nextStart - segStart;
-                                    jishu = 0;
+                                    step = restMinutes < nextStart - segStart ? restMinutes : nextStart - segStart;
+                                    nextIsFirst = 0;
                                 }
-                                aaaa -= step;
-                                units = Math.Floor(useMinutes / (ruleList[ECL - 1 - i].UHour * 60));
-                                if (TY == "0" && useMinutes % (ruleList[ECL - 1 - i].UHour * 60) > 0) units = units + 1;
-                                JHJFY += units * ruleList[ECL - 1 - i].Money < ruleList[ECL - 1 - i].MOSTMoney ? units * ruleList[ECL - 1 - i].Money : ruleList[ECL - 1 - i].MOSTMoney;
-                                if (aaaa == 0) break;
+                                restMinutes -= step;
+                                units = Math.Floor(useMinutes / (ruleList[ruleCount - 1 - i].UHour * 60));
+                                if (fullUnit == "0" && useMinutes % (ruleList[ruleCount - 1 - i].UHour * 60) > 0) units = units + 1;
+                                dayFee += units * ruleList[ruleCount - 1 - i].Money < ruleList[ruleCount - 1 - i].MostMoney ? units * ruleList[ruleCount - 1 - i].Money : ruleList[ruleCount - 1 - i].MostMoney;
+                                if (restMinutes == 0) break;
                             }
-                            tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                            totalFee += dayFee < dayLimit ? dayFee : dayLimit;
 
                             //计算最后一天
-                            JHJFY = 0;
-                            if (sum22 < tS2)
+                            dayFee = 0;
+                            if (outDayStart < outTime)
                             {
-                                aaaa = tS2 - sum22;
+                                restMinutes = outTime - outDayStart;
                             }
                             else
                             {
-                                aaaa = tS2 + 1440 - sum22;
+                                restMinutes = outTime + 1440 - outDayStart;
                             }
-                            for (int i = 0; i < ECL; i++)
+                            for (int i = 0; i < ruleCount; i++)
                             {
-                                if (i == ECL - 1)
+                                if (i == ruleCount - 1)
                                     nextStart = ruleList[0].STime.Hour * 60 + ruleList[0].STime.Minute + 1440;
                                 else
                                     nextStart = ruleList[i + 1].STime.Hour * 60 + ruleList[i + 1].STime.Minute;
@@ -2316,55 +2314,55 @@ namespace PluginShiJian
                                 {
                                     nextStart += 1440;
                                 }
-                                useMinutes = aaaa < segEnd - segStart ? aaaa : segEnd - segStart;
-                                step = aaaa < nextStart - segStart ? aaaa : nextStart - segStart;
-                                aaaa = aaaa - step;
+                                useMinutes = restMinutes < segEnd - segStart ? restMinutes : segEnd - segStart;
+                                step = restMinutes < nextStart - segStart ? restMinutes : nextStart - segStart;
+                                restMinutes = restMinutes - step;
                                 units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                                if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                                JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
-                                if (aaaa == 0) break;
+                                if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                                dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
+                                if (restMinutes == 0) break;
                             }
-                            tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                            totalFee += dayFee < dayLimit ? dayFee : dayLimit;
                         }
                     }
-                    if (PageName == "1" || PageName == "2")//时段；时长
+                    if (chargeType == "1" || chargeType == "2")//时段；时长
                     {
                         // Period rules bill whole days at the daily cap. The leftover minutes are
                         // matched against segments laid out from 0. Example: 1500 minutes gives 1
                         // day plus 60 minutes, and the 60 minutes are charged by the segments
                         // covering 0–60.
-                        fenzhong = tS2 - tS1;
-                        EC = fenzhong / 1440;
-                        tcDecimal += EC * QADHG;
-                        aaaa = fenzhong % 1440;
-                        for (int i = 0; i < ECL; i++)
+                        fenzhong = outTime - inTime;
+                        wholeDays = fenzhong / 1440;
+                        totalFee += wholeDays * dayLimit;
+                        restMinutes = fenzhong % 1440;
+                        for (int i = 0; i < ruleCount; i++)
                         {
                             segStart = ruleList[i].STime.Hour * 60 + ruleList[i].STime.Minute;
                             segEnd = ruleList[i].ETime.Hour * 60 + ruleList[i].ETime.Minute;
                             // Segments are in ascending order, so the scan stops at the first
                             // segment that starts at or after the leftover time. The segment
                             // containing the end is charged only for the part used.
-                            if (aaaa <= segStart)
+                            if (restMinutes <= segStart)
                             {
                                 break;
                             }
-                            if (aaaa <= segEnd)
+                            if (restMinutes <= segEnd)
                             {
-                                useMinutes = aaaa - segStart;
+                                useMinutes = restMinutes - segStart;
                                 units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                                if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                                JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
+                                if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                                dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
                                 break;
                             }
                             useMinutes = segEnd - segStart;
                             units = Math.Floor(useMinutes / (ruleList[i].UHour * 60));
-                            if (TY == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
-                            JHJFY += units * ruleList[i].Money < ruleList[i].MOSTMoney ? units * ruleList[i].Money : ruleList[i].MOSTMoney;
+                            if (fullUnit == "0" && useMinutes % (ruleList[i].UHour * 60) > 0) units = units + 1;
+                            dayFee += units * ruleList[i].Money < ruleList[i].MostMoney ? units * ruleList[i].Money : ruleList[i].MostMoney;
                         }
-                        tcDecimal += JHJFY < QADHG ? JHJFY : QADHG;
+                        totalFee += dayFee < dayLimit ? dayFee : dayLimit;
                     }
                 }
-                return tcDecimal.ToString();
+                return totalFee.ToString();
             }
             catch
             {
