@@ -1582,7 +1582,7 @@ namespace PluginShiJian
         /// <summary>
         /// 字符串格式化为分钟格式
         /// </summary>
-        private string GetTimeFromat(string strTime)
+        private string GetTimeFormat(string strTime)
         {
             string outTime = string.Empty;
             // Converts an hour count to "HH:mm". A fraction is turned into minutes: "1.5" gives
@@ -1590,18 +1590,18 @@ namespace PluginShiJian
             // a valid DateTime time, so it is turned into "23:59".
             if (strTime.IndexOf('.') > 0)
             {
-                string strfen = strTime.Split('.')[0];
-                string hour = "0." + strTime.Split('.')[1];
-                outTime = strfen.PadLeft(2, '0') + ":" + ((Int32)(decimal.Parse(hour) * 60)).ToString().PadLeft(2, '0');
+                string hours = strTime.Split('.')[0];
+                string fraction = "0." + strTime.Split('.')[1];
+                outTime = hours.PadLeft(2, '0') + ":" + ((Int32)(decimal.Parse(fraction) * 60)).ToString().PadLeft(2, '0');
             }
             else
             {
                 // In the whole-number branch, strTime*60/60 is just the hour count. The minute
                 // part (strTime*60 % 60) is zero for whole input, so the minutes always come out
                 // as "00".
-                string strfen = Math.Floor(Convert.ToDecimal(strTime) * 60 / 60).ToString();
-                string sechour = "0" + (Convert.ToDecimal(strTime) * 60 % 60).ToString();//0,10,20,30,40,50
-                outTime = strfen.PadLeft(2, '0') + ":" + (decimal.Parse(sechour) * 60).ToString().PadLeft(2, '0');
+                string hours = Math.Floor(Convert.ToDecimal(strTime) * 60 / 60).ToString();
+                string minutes = "0" + (Convert.ToDecimal(strTime) * 60 % 60).ToString();//0,10,20,30,40,50
+                outTime = hours.PadLeft(2, '0') + ":" + (decimal.Parse(minutes) * 60).ToString().PadLeft(2, '0');
             }
             // The "23:59" value stands for the end of the day. JieSuanFenShiOneDuan counts 23:59
             // as 1440 minutes, so a 0–24 segment still measures a full day.
@@ -1612,40 +1612,39 @@ namespace PluginShiJian
             return outTime;
         }
         //最大金额不超过按单位收费计算出的总费用
-        public bool JieSuanFenShiOneDuan(string Type, string Startime, string Endtime, string UnintTime,
+        public bool JieSuanFenShiOneDuan(string Type, string Startime, string Endtime, string UnitTime,
             string UnitMoney, string MostMoney)
         {
             bool bol = false;
             try
             {
-                // Despite its name, this holds minutes.
-                int TotalSeconds = 0;
+                int totalMinutes = 0;
                 decimal Total = 0;
-                decimal UnitTime1 = Convert.ToDecimal(UnintTime);
-                decimal unitTime = Convert.ToDecimal(UnitMoney);
-                decimal LimitTime = Convert.ToDecimal(MostMoney);
+                decimal unitHours = Convert.ToDecimal(UnitTime);
+                decimal unitMoney = Convert.ToDecimal(UnitMoney);
+                decimal limitMoney = Convert.ToDecimal(MostMoney);
                 if (!chkChargeAllByDay.Checked)
                 {
                     if (Type == "ShiDuan")
                     {
-                        Startime = GetTimeFromat(Startime);//分段转换成小时分钟格式
-                        Endtime = GetTimeFromat(Endtime);//分段转换成小时分钟格式
+                        Startime = GetTimeFormat(Startime);//分段转换成小时分钟格式
+                        Endtime = GetTimeFormat(Endtime);//分段转换成小时分钟格式
                     }
                     DateTime start = Convert.ToDateTime(Startime);
                     DateTime end = Convert.ToDateTime(Endtime);
                     // Same-day span. Example: 08:00–12:30 gives 750 − 480 = 270 minutes.
                     if (start < end)
                     {
-                        int EndTS = 0; //结束时间的分钟数
+                        int endMinutes = 0; //结束时间的分钟数
                         if (end.Hour == 23 && end.Minute == 59)
-                            EndTS = 24 * 60;
+                            endMinutes = 24 * 60;
                         else
-                            EndTS = end.Hour * 60 + end.Minute;
-                        TotalSeconds = EndTS - (start.Hour * 60 + start.Minute);
+                            endMinutes = end.Hour * 60 + end.Minute;
+                        totalMinutes = endMinutes - (start.Hour * 60 + start.Minute);
                     }
                     else
                     {
-                        TotalSeconds = 0;
+                        totalMinutes = 0;
                         // When the start is not before the end, the segment wraps past midnight.
                         // The minutes to midnight are added to the minutes after it. Example:
                         // 22:00–06:00 gives 120 + 360 = 480.
@@ -1653,11 +1652,11 @@ namespace PluginShiJian
                         {
                             if (i == 1)
                             {
-                                TotalSeconds += 24 * 60 - (start.Hour * 60 + start.Minute);
+                                totalMinutes += 24 * 60 - (start.Hour * 60 + start.Minute);
                             }
                             else
                             {
-                                TotalSeconds += end.Hour * 60 + end.Minute;
+                                totalMinutes += end.Hour * 60 + end.Minute;
                             }
                         }
                     }
@@ -1666,14 +1665,14 @@ namespace PluginShiJian
                 {
                     // In by-day mode, start and end are day counts, so the minutes are (end −
                     // start) × 1440. Example: 0–2 gives 2880.
-                    TotalSeconds = Convert.ToInt32((Convert.ToDecimal(Endtime) - Convert.ToDecimal(Startime)) * 24 * 60);
+                    totalMinutes = Convert.ToInt32((Convert.ToDecimal(Endtime) - Convert.ToDecimal(Startime)) * 24 * 60);
                 }
                
                 // A span shorter than one unit charges one unit, or nothing when full-unit
                 // charging is ticked. A zero span charges nothing.
-                if (TotalSeconds < UnitTime1 * 60)
+                if (totalMinutes < unitHours * 60)
                 {
-                    if (TotalSeconds > 0)
+                    if (totalMinutes > 0)
                     {
                         if (chkFullCharge.Checked)
                         {
@@ -1681,7 +1680,7 @@ namespace PluginShiJian
                         }
                         else
                         {
-                            Total = unitTime;
+                            Total = unitMoney;
                         }
                         
                     }
@@ -1691,34 +1690,34 @@ namespace PluginShiJian
                     // A started unit is rounded up unless full-unit charging is ticked. Example:
                     // 270 minutes at 1 h and 2 per unit is 4 whole units plus 1 started unit = 10,
                     // or 8 with full-unit charging.
-                    if (TotalSeconds % (UnitTime1 * 60) == 0)
+                    if (totalMinutes % (unitHours * 60) == 0)
                     {
-                        Total = Convert.ToInt32(Math.Floor(TotalSeconds / (UnitTime1 * 60))) * unitTime;
+                        Total = Convert.ToInt32(Math.Floor(totalMinutes / (unitHours * 60))) * unitMoney;
                     }
                     else
                     {
                         if (chkFullCharge.Checked)
                         {
-                            Total = Convert.ToInt32(Math.Floor(TotalSeconds / (UnitTime1 * 60))) * unitTime;
+                            Total = Convert.ToInt32(Math.Floor(totalMinutes / (unitHours * 60))) * unitMoney;
                         }
                         else
                         {
-                            Total = Convert.ToInt32(Math.Floor(TotalSeconds / (UnitTime1 * 60))) * unitTime + unitTime;
+                            Total = Convert.ToInt32(Math.Floor(totalMinutes / (unitHours * 60))) * unitMoney + unitMoney;
                         }
                     }
                 }
 
                 // A zero cap means "no cap", so the full computed amount is stored as this
                 // segment's saved amount.
-                if (LimitTime == 0)
+                if (limitMoney == 0)
                 {
                     SaveOneTimeMoney = Total;
                 }
                 else
                 {
-                    SaveOneTimeMoney = LimitTime;
+                    SaveOneTimeMoney = limitMoney;
                 }
-                if (LimitTime <= Total)
+                if (limitMoney <= Total)
                 {
                     bol = true;
                 }
@@ -1925,8 +1924,8 @@ namespace PluginShiJian
                                             unitMoney = Convert.ToDecimal(array1[i].Split(',')[6]);//单位时间内收费
                                             segmentSave = Convert.ToDecimal(array1[i].Split(',')[7]);
 
-                                            sTime = GetTimeFromat(sTime);//格式化时间为分钟数型
-                                            eTime = GetTimeFromat(eTime);//格式化时间为分钟数型
+                                            sTime = GetTimeFormat(sTime);//格式化时间为分钟数型
+                                            eTime = GetTimeFormat(eTime);//格式化时间为分钟数型
                                             ruleList.Add(new ChargeRule(sTime, eTime, unitHours, unitMoney, segmentMost, segmentSave));
                                         }
                                     }
