@@ -39,8 +39,7 @@ namespace Collect_PluginShiJian
             // A new rule form is built for every fee, so each charge works from the rules as the
             // form loads them at that moment.
             shijianpage = new PluginShiJian.frmChargeTimeRule();
-            decimal TimeByMoney = shijianpage.JieSuanNew(StartTime, EndTime, UserTypeId);
-            return TimeByMoney;
+            return shijianpage.JieSuanNew(StartTime, EndTime, UserTypeId);
 
         }
         //返回页面
@@ -50,8 +49,7 @@ namespace Collect_PluginShiJian
             Type t = shijianpage.GetFormName();
             // The form type is created by reflection with no arguments, so it needs a
             // parameterless constructor, public or not.
-            Form myForm = (Form)t.InvokeMember(null, System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.CreateInstance, null, null, null);
-            return myForm;
+            return (Form)t.InvokeMember(null, System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.CreateInstance, null, null, null);
 
         }
     }

@@ -865,32 +865,27 @@ namespace PluginShiJian
                     {
                         if (dt.Rows.Count > 0)
                         {
-                            DataTable dtTemp = new DataTable();
-                            // dtTemp is the same table as dt, not a copy, so the rows are changed
-                            // in place.
-                            dtTemp = dt; //新创建一个DataTable指向dt
-                            for (int i = 0; i < dtTemp.Rows.Count; i++)
+                            for (int i = 0; i < dt.Rows.Count; i++)
                             {
-                                if (RowNumName == dtTemp.Rows[i]["RowsSno"].ToString())
+                                if (RowNumName == dt.Rows[i]["RowsSno"].ToString())
                                 {
                                     if (rdoChargeType.SelectedIndex == 0)//分时
                                     {
-                                        dtTemp.Rows[i]["StartTime"] = txtStartTime.Text;
-                                        dtTemp.Rows[i]["EndTime"] = txtEndTime.Text;
+                                        dt.Rows[i]["StartTime"] = txtStartTime.Text;
+                                        dt.Rows[i]["EndTime"] = txtEndTime.Text;
                                     }
                                     else
                                     {
-                                        dtTemp.Rows[i]["StartTime"] = txtStartTime.Text;
-                                        dtTemp.Rows[i]["EndTime"] = txtEndTime.Text;
+                                        dt.Rows[i]["StartTime"] = txtStartTime.Text;
+                                        dt.Rows[i]["EndTime"] = txtEndTime.Text;
                                     }
-                                    dtTemp.Rows[i]["MostMoney"] = txtMaxCharge.Text;
-                                    dtTemp.Rows[i]["Times"] = txtEveryHour.Text;
-                                    dtTemp.Rows[i]["Money"] = txtChargeMoney.Text;
-                                    dtTemp.Rows[i]["SaveMoney"] = SaveOneTimeMoney;
-                                    dtTemp.Rows[i]["RowName"] = (cmb_ChargeType.SelectedValue.ToString() == "-1" ? "0" : cmb_ChargeType.SelectedValue.ToString());
+                                    dt.Rows[i]["MostMoney"] = txtMaxCharge.Text;
+                                    dt.Rows[i]["Times"] = txtEveryHour.Text;
+                                    dt.Rows[i]["Money"] = txtChargeMoney.Text;
+                                    dt.Rows[i]["SaveMoney"] = SaveOneTimeMoney;
+                                    dt.Rows[i]["RowName"] = (cmb_ChargeType.SelectedValue.ToString() == "-1" ? "0" : cmb_ChargeType.SelectedValue.ToString());
                                 }
                             }
-                            dt = dtTemp;
                             gridControl1.DataSource = null;
                             gridControl1.DataSource = dt;
                         }
@@ -921,26 +916,21 @@ namespace PluginShiJian
                         XtraMessageBox.Show("请从最后一行开始删除!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
-                    DialogResult message;
-                    message = XtraMessageBox.Show("确定删除这条记录？");
                     // The dialog shows only an OK button, so any reply but OK (for example closing
                     // it) cancels the delete.
-                    if (message.ToString() == "OK")
+                    if (XtraMessageBox.Show("确定删除这条记录？") == DialogResult.OK)
                     {
                         if (dt != null)
                         {
                             if (dt.Rows.Count > 0)
                             {
-                                DataTable dtTemp = new DataTable();
-                                dtTemp = dt; //新创建一个DataTable指向dt
-                                for (int i = 0; i < dtTemp.Rows.Count; i++)
+                                for (int i = 0; i < dt.Rows.Count; i++)
                                 {
-                                    if (dr["RowsSno"].ToString() == dtTemp.Rows[i]["RowsSno"].ToString())
+                                    if (dr["RowsSno"].ToString() == dt.Rows[i]["RowsSno"].ToString())
                                     {
-                                        dtTemp.Rows.Remove(dtTemp.Rows[i]);
+                                        dt.Rows.Remove(dt.Rows[i]);
                                     }
                                 }
-                                dt = dtTemp;
                                 ShiDuan = "";
                                 if (dt.Rows.Count > 0)
                                 {
@@ -999,17 +989,17 @@ namespace PluginShiJian
                     XtraMessageBox.Show("类型编码不能为空！");
                     return;
                 }
-                if (txtChargeRuleName.Text.Trim().ToString() == "")
+                if (txtChargeRuleName.Text.Trim() == "")
                 {
                     XtraMessageBox.Show("类型名称不能为空！");
                     return;
                 }
-                if (txtStopTime.Text.Trim().ToString() == "")
+                if (txtStopTime.Text.Trim() == "")
                 {
                     XtraMessageBox.Show("停车时间不能为空!");
                     return;
                 }
-                if (txtAllDayCharge.Text.Trim().ToString() == "")
+                if (txtAllDayCharge.Text.Trim() == "")
                 {
                     XtraMessageBox.Show("全天收费不能为空!");
                     return;
@@ -1148,7 +1138,7 @@ namespace PluginShiJian
                     }
                     // The daily cap may not be larger than the sum of the segment caps, because
                     // the per-segment amounts could never reach it.
-                    if (AllMostMoney < Convert.ToDecimal(txtAllDayCharge.Text.Trim().ToString()))
+                    if (AllMostMoney < Convert.ToDecimal(txtAllDayCharge.Text.Trim()))
                     {
                         XtraMessageBox.Show("设置最大金额大于计算出的金额！");
                         return;
@@ -1177,7 +1167,7 @@ namespace PluginShiJian
                 // merge-span, 10 seconds round-up, 11 inner-free. Keep this order in step with
                 // EditMessage, CheckDetailBind and JieSuan.
                 string results = "Type,TingChetime1,OnedayMoney,ShiDuanMessage,ZuShiShouFei,SaveOneDayMoney,RemitParkTime,CqByDays,AllByDays,MergeSpanTime,Secondes,Inner|" +
-                                                TType + "&" + txtStopTime.Text.Trim().ToString() + "&" + txtAllDayCharge.Text.Trim().ToString() + "&" + ShiDuan + "&" + ZUShi + "&" + SaveOneDayMoney + "&" + RemitParkTime + "&"
+                                                TType + "&" + txtStopTime.Text.Trim() + "&" + txtAllDayCharge.Text.Trim() + "&" + ShiDuan + "&" + ZUShi + "&" + SaveOneDayMoney + "&" + RemitParkTime + "&"
                                                 + CqByDays + "&" + AllByDays + "&" + MergeSpanTime + "&" + Secondes + "&" + Inner;
 
                 if (ChargeRuleInfo.IsAdd)
@@ -1185,7 +1175,7 @@ namespace PluginShiJian
                     if (model_rule == null)
                         model_rule = new ACS_Parking.Model.tc_chargerule();
                     model_rule.ChargeRuleID = int.Parse(ChargeRuleID);
-                    model_rule.ChargeRuleName = txtChargeRuleName.Text.Trim().ToString();
+                    model_rule.ChargeRuleName = txtChargeRuleName.Text.Trim();
                     model_rule.UserType = 1;
                     model_rule.ChargeNo = 10007;
                     model_rule.PageName = "时间收费";
@@ -1254,7 +1244,7 @@ namespace PluginShiJian
                 }
                 else
                 {
-                    model_rule.ChargeRuleName = txtChargeRuleName.Text.Trim().ToString();
+                    model_rule.ChargeRuleName = txtChargeRuleName.Text.Trim();
                     model_rule.AllFilesName = results;
                     model_rule.UpdatePeople = ChargeRuleInfo.UserID;
                     model_rule.UpdateDate = DateTime.Now;
@@ -1446,10 +1436,10 @@ namespace PluginShiJian
             model_rule = bll.GetModel(Convert.ToInt32(ChargeRuleID));
             if (model_rule != null)
             {
-                //【1】基本设置相关控件赋值
+                //基本设置相关控件赋值
                 txtChargeRuleName.Text = model_rule.ChargeRuleName.ToString();
 
-                string results = model_rule.AllFilesName.ToString().Split('|')[1];
+                string results = model_rule.AllFilesName.Split('|')[1];
                 // This is the packed type code written by OK_Click. The option amounts are
                 // subtracted below, so after all the flag checks only the base type 0–3 remains.
                 int chargType = int.Parse(results.Split('&')[0]);
@@ -2377,8 +2367,7 @@ namespace PluginShiJian
         public System.Type GetFormName()
         {
             string className = MethodBase.GetCurrentMethod().DeclaringType.FullName;
-            Type T = Type.GetType(className);
-            return T;
+            return Type.GetType(className);
         }
 
         #region
