@@ -385,7 +385,7 @@ namespace PluginShiJian
                         RowNumName = cmb_ChargeType.SelectedValue.ToString();
                     }
                     // The row number is the count plus one when rows exist, and 0 for the first
-                    // row, so numbering runs 0, 3, 4, … rather than 0, 1, 2. Edit_Click matches
+                    // row, so numbering runs 0, 2, 3, … rather than 0, 1, 2. Edit_Click matches
                     // rows by this RowsSno, so it must stay unique within the rule.
                     RowsNumSno = gridView1.RowCount + 1;
                 }
@@ -859,7 +859,7 @@ namespace PluginShiJian
 
                     // The key is column 0 (RowsSno) of the focused row. Every row with the same
                     // RowsSno gets the new values.
-                    string RowNumName = dt.Rows[rowindex][0].ToString();
+                    string rowsSno = dt.Rows[rowindex][0].ToString();
                     //更新选中的时间段
                     if (dt != null)
                     {
@@ -867,7 +867,7 @@ namespace PluginShiJian
                         {
                             for (int i = 0; i < dt.Rows.Count; i++)
                             {
-                                if (RowNumName == dt.Rows[i]["RowsSno"].ToString())
+                                if (rowsSno == dt.Rows[i]["RowsSno"].ToString())
                                 {
                                     if (rdoChargeType.SelectedIndex == 0)//分时
                                     {
@@ -982,7 +982,7 @@ namespace PluginShiJian
             {
                 ShiDuan = "";
                 decimal AllMostMoney = 0;//各时间段最大金额的累加
-                decimal AllMostMoney1 = 0;//各时间段保存金额的累加
+                decimal AllSaveMoney = 0;//各时间段保存金额的累加
                 // A blank type code is rejected before anything else is checked.
                 if (ChargeRuleID == "")
                 {
@@ -1126,7 +1126,7 @@ namespace PluginShiJian
                                 dt.Rows[i]["Times"].ToString() + "," + dt.Rows[i]["Money"].ToString() + "," + dt.Rows[i]["SaveMoney"].ToString();
                         }
                         AllMostMoney += Convert.ToDecimal(dt.Rows[i]["MostMoney"].ToString());
-                        AllMostMoney1 += Convert.ToDecimal(dt.Rows[i]["SaveMoney"].ToString());
+                        AllSaveMoney += Convert.ToDecimal(dt.Rows[i]["SaveMoney"].ToString());
                     }
                 }
                 if (rdoChargeType.SelectedIndex != 3)//按次收费不验证
@@ -1153,7 +1153,7 @@ namespace PluginShiJian
                 // A daily cap of 0 falls back to the sum of the segments' saved amounts.
                 if (Convert.ToDecimal(txtAllDayCharge.Text.Trim()) == 0)
                 {
-                    SaveOneDayMoney = AllMostMoney1;
+                    SaveOneDayMoney = AllSaveMoney;
                 }
                 else
                 {
@@ -2419,8 +2419,8 @@ namespace PluginShiJian
                 {
                     if (e.KeyChar.ToString() == ".")
                     {
-                        string tem2p = temp + ".";
-                        Convert.ToDouble(tem2p);
+                        string withDot = temp + ".";
+                        Convert.ToDouble(withDot);
                     }
                 }
             }
